@@ -1,0 +1,51 @@
+using System;
+
+using Microsoft.Xna.Framework;
+
+using dGeomID = System.Int32;
+
+namespace ODE.Geoms
+{
+    /// <summary>
+    /// Geometry to another local space
+    /// Transform class.
+    /// </summary>
+    public class Transform : Geom
+    {
+        #region Constructor
+
+        public unsafe Transform()
+        {
+            dxGeom* xGeom;
+
+            xGeom = dCreateGeomTransform(0);
+            geomID = xGeom;
+            
+            dGeomTransformSetCleanup(xGeom, 1);
+            Map();
+        }
+
+        #endregion
+        
+        #region Property
+        
+        public unsafe Geom TransformGeom
+        {
+            get { return FromODE(dGeomTransformGetGeom(geomID)); }
+            set { dGeomTransformSetGeom(geomID, value.ID()); }
+        }
+
+        public unsafe int TransformGeomInfoMode
+        {
+            get { return dGeomTransformGetInfo(geomID); }
+            set { dGeomTransformSetInfo(geomID, value); }
+        }
+
+        #endregion
+        
+        public override float PointDepth(float a, float b, float c)
+        {
+            return -1.0f;
+        }
+    }
+}

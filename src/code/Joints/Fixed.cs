@@ -1,0 +1,34 @@
+using System;
+
+using Microsoft.Xna.Framework;
+using dJointID = System.Int32;
+
+namespace ODE.Joints
+{
+	using Bodies;
+	
+	public class Fixed : Joint
+	{
+		public override JointType GetJointType()
+		{
+			return JointType.Fixed;
+		}
+
+		public unsafe void Fix()
+		{
+			dJointSetFixed(jointID);
+		}
+		
+        public override Vector3 Anchor
+		{
+			get
+			{
+				Vector3 vec3 = new Vector3(0, 0, 0);
+				return vec3;
+			}
+			set
+			{
+			}
+		}
+	}
+}

@@ -1,0 +1,56 @@
+using System;
+
+using Microsoft.Xna.Framework;
+
+using dJointID = System.Int32;
+
+namespace ODE.Joints
+{
+	using Bodies;
+	
+	/// <summary>
+	/// Plane two dimensional Joint.
+	/// </summary>
+	public class Plane2D : Joint
+	{
+		public override JointType GetJointType()
+		{
+			return JointType.Plane2D;
+		}
+		
+		public void Attach(Body body)
+		{
+			Attach(body, null);
+		}
+
+        public override Vector3 Anchor
+		{
+			get
+			{
+				Vector3 vec3 = new Vector3(0, 0, 0);
+				return vec3;
+			}
+			set
+			{
+			}
+		}
+
+        public unsafe float MaxXForce
+        {
+            get { return dJointGetUniversalParam(jointID, (int)ParamType.FMax); }
+            set
+            {
+                dJointSetPlane2DXParam(jointID, (int)ParamType.FMax, value);
+            }
+        }
+
+        public unsafe float MaxYForce
+		{
+            get { return dJointGetUniversalParam(jointID, (int)ParamType.FMax); }
+			set
+			{
+                dJointSetPlane2DYParam(jointID, (int)ParamType.FMax, value);
+			}
+		}
+	}
+}
