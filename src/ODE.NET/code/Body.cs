@@ -19,10 +19,10 @@ namespace ODE
         public unsafe Body(World world)
         {
             bodyID = Module1.dBodyCreate(world.ID());
-            int* bodyHandlePtr = (int*)Module1.@new(4);
+            long* bodyHandlePtr = (long*)Module1.@new(8);
 
             *bodyHandlePtr =
-                GCHandle.ToIntPtr(GCHandle.Alloc(this)).ToInt32();
+                GCHandle.ToIntPtr(GCHandle.Alloc(this)).ToInt64();
 
             Module1.dBodySetData(bodyID, bodyHandlePtr);
         }
@@ -46,13 +46,16 @@ namespace ODE
                     {
                         // Remove the reference.
                         j.Destroy();
+
+                        // The next joint now stands at the index of the one destroyed.
+                        i--;
                     }
 
                     aJoint = Module1.dBodyGetJoint(bodyID, i);
                 }
 
                 // Get handle to the IntPtr to our object 
-                int* bodyHandle = (int*)Module1.dBodyGetData(bodyID);
+                long* bodyHandle = (long*)Module1.dBodyGetData(bodyID);
 
 
                 if (bodyHandle != null)
@@ -485,7 +488,7 @@ namespace ODE
             }
 
             // Get the data
-            int* bodyHandle = (int*)Module1.dBodyGetData(odeBody);
+            long* bodyHandle = (long*)Module1.dBodyGetData(odeBody);
 
             if (bodyHandle == null)
             {

@@ -10,6 +10,14 @@ namespace ODE
     {
         private unsafe dxWorld* worldId;
 
+        /// <summary>
+        /// Creates a world with no bodies in it.
+        /// </summary>
+        public unsafe World()
+        {
+            worldId = Module1.dWorldCreate();
+        }
+
         public unsafe void Destroy()
         {
             // now destroy the world

@@ -6,7 +6,6 @@ namespace ODE
 {
     using Geoms;
 	using Joints;
-	using Bodies;
 	
     public class DefaultCollider
     {

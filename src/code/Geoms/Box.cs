@@ -7,7 +7,6 @@ using dGeomID = System.Int32;
 namespace ODE.Geoms
 {
 	using Joints;
-	using Bodies;
 	
 	/// <summary>
 	/// Box geometory.

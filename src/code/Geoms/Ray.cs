@@ -56,6 +56,24 @@ namespace ODE.Geoms
 			set { dGeomRaySetLength(geomID, value); }
 		}
 
+		/// <summary>
+		/// The start of the ray.
+		/// </summary>
+		public unsafe Vector3 Origin
+		{
+			get { float* ray = stackalloc float[8]; dGeomRayGet(geomID, ray, ray + 4); return Conversion.ConvertVector(ray); }
+			set { Vector3 direction = Direction; dGeomRaySet(geomID, value.X, value.Y, value.Z, direction.X, direction.Y, direction.Z); }
+		}
+
+		/// <summary>
+		/// The direction of the ray (ODE normalizes it).
+		/// </summary>
+		public unsafe Vector3 Direction
+		{
+			get { float* ray = stackalloc float[8]; dGeomRayGet(geomID, ray, ray + 4); return Conversion.ConvertVector(ray + 4); }
+			set { Vector3 origin = Origin; dGeomRaySet(geomID, origin.X, origin.Y, origin.Z, value.X, value.Y, value.Z); }
+		}
+
         public override float PointDepth(float a, float b, float c)
 		{
 			return -1.0f;

@@ -5,7 +5,6 @@ using dJointID = System.Int32;
 
 namespace ODE.Joints
 {
-	using Bodies;
 	
 	public class Fixed : Joint
 	{

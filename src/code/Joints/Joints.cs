@@ -46,7 +46,7 @@ namespace ODE.Joints
 		/// <summary>
 		/// Plane two dimensional Joint.
 		/// </summary>
-		Plane2D = 10
+		Plane2D = 11
 	}
 	
 	/// <summary>
@@ -70,11 +70,33 @@ namespace ODE.Joints
 		SoftCFM              = 0x010,
 		Motion1              = 0x020,
 		Motion2              = 0x040,
-		Slip1                = 0x080,
-		Slip2                = 0x100,
+		Slip1                = 0x100,
+		Slip2                = 0x200,
 		FrictionApprox1_1    = 0x1000,
 		FrictionApprox1_2    = 0x2000,
 		FrictionApprox1      = 0x3000,
 		FrictionApprox0      = 0x0000
+	}
+
+	/// <summary>
+	/// Joint parameter (dParam of ODE's common.h).
+	/// </summary>
+	public enum ParamType
+	{
+		LoStop        = 0,
+		HiStop        = 1,
+		Vel           = 2,
+		FMax          = 5,
+		FudgeFactor   = 6,
+		Bounce        = 7,
+		CFM           = 8,
+		StopERP       = 9,
+		StopCFM       = 10,
+		SuspensionERP = 11,
+		SuspensionCFM = 12,
+		LoStop2       = 0x100 + LoStop,
+		HiStop2       = 0x100 + HiStop,
+		Vel2          = 0x100 + Vel,
+		FMax2         = 0x100 + FMax
 	}
 }

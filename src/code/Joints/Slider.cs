@@ -5,7 +5,7 @@ using dJointID = System.Int32;
 
 namespace ODE.Joints
 {
-    public abstract class Slider : Joint
+    public class Slider : Joint
     {
         public override JointType GetJointType()
         {

@@ -8,7 +8,6 @@ namespace ODE
 {
     using ODE.Geoms;
     using ODE.Joints;
-    using ODE.Bodies;
     
     /// <summary>
     /// Manages a list (or other data structure) of geoms.
@@ -58,6 +57,47 @@ namespace ODE
         public unsafe void Remove(Geom geom)
         {
             dSpaceRemove(spaceId, geom.ID());
+        }
+
+        /// <summary>
+        /// Runs one collision pass: each pair of geoms in the space that touch raises
+        /// Geom.Collide on both geoms and, unless a handler cancels, goes to the Collider.
+        /// </summary>
+        public unsafe void Collide()
+        {
+            dNearCallback callback = NearCallback;
+            dSpaceCollide(spaceId, null, callback);
+            GC.KeepAlive(callback);
+        }
+
+        private const int MaxContacts = 32;
+
+        private unsafe void NearCallback(void* data, dxGeom* o1, dxGeom* o2)
+        {
+            dContact* contacts = stackalloc dContact[MaxContacts];
+            int count = dCollide(o1, o2, MaxContacts, &contacts->geom, sizeof(dContact));
+            if (count == 0)
+            {
+                return;
+            }
+
+            ContactInfo[] contactInfo = new ContactInfo[count];
+            for (int i = 0; i < count; i++)
+            {
+                contacts[i].surface = new dSurfaceParameters();
+                contactInfo[i] = new ContactInfo(&contacts[i]);
+            }
+
+            Geom geomA = Geom.FromODE(o1);
+            Geom geomB = Geom.FromODE(o2);
+            ContactEventArgs argsA = new ContactEventArgs(geomA, geomB, contactInfo);
+            ContactEventArgs argsB = new ContactEventArgs(geomB, geomA, contactInfo);
+            geomA.FireCollisionEvent(argsA);
+            geomB.FireCollisionEvent(argsB);
+            if (!argsA.Cancel && !argsB.Cancel && collider != null)
+            {
+                collider(contactInfo, geomA, geomB);
+            }
         }
 
 		/// <summary>

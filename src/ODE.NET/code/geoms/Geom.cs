@@ -76,7 +76,7 @@ namespace ODE.Geoms
 
 
             // Get handle to body object
-            IntPtr tmpHandle = new IntPtr(*(int*)bodyhnd);
+            IntPtr tmpHandle = new IntPtr(*(long*)bodyhnd);
             GCHandle gmch = (GCHandle)tmpHandle;
 
 
@@ -98,13 +98,13 @@ namespace ODE.Geoms
         /// </summary>
         protected unsafe void Map()
         {
-            int* geomHandle = (int*)Module1.@new(4);
+            long* geomHandle = (long*)Module1.@new(8);
 
 
             // Create Handle to the managed Geom and assign it as pointer to
             // the newly created handle
             *geomHandle =
-                GCHandle.ToIntPtr(GCHandle.Alloc(this)).ToInt32();
+                GCHandle.ToIntPtr(GCHandle.Alloc(this)).ToInt64();
 
             Module1.dGeomSetData(geomID, geomHandle);
         }
@@ -140,7 +140,7 @@ namespace ODE.Geoms
         public virtual unsafe void Destroy()
         {
             // Get the managed Geom object
-            int* geomHandle = (int*)Module1.dGeomGetData(geomID);
+            long* geomHandle = (long*)Module1.dGeomGetData(geomID);
 
 
             // De-reference data
@@ -327,7 +327,7 @@ namespace ODE.Geoms
         {
             get
             {
-                return 7;	/* dTriMeshClass */
+                return 8;	/* dTriMeshClass */
             }
         }
 
@@ -335,7 +335,7 @@ namespace ODE.Geoms
         {
             get
             {
-                return 6;
+                return 7;
             }
         }
 
@@ -359,7 +359,7 @@ namespace ODE.Geoms
 
 
             // Get the data
-            int* geomHandle = (int*)Module1.dGeomGetData(odeGeom);
+            long* geomHandle = (long*)Module1.dGeomGetData(odeGeom);
 
 
             if (geomHandle == null)

@@ -6,7 +6,6 @@ using dJointID = System.Int32;
 
 namespace ODE.Joints
 {
-	using Bodies;
 	
 	/// <summary>
 	/// Plane two dimensional Joint.
