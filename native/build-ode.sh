@@ -13,8 +13,8 @@ if ! grep -rqs -e '^Types:.*deb-src' -e '^deb-src' /etc/apt/sources.list /etc/ap
   for f in /etc/apt/sources.list.d/*.sources; do
     [ -f "$f" ] && sed 's/^Types: deb$/Types: deb-src/' "$f" > "${f%.sources}-src.sources"
   done
-  sed -n 's/^deb /deb-src /p' /etc/apt/sources.list /etc/apt/sources.list.d/*.list 2>/dev/null \
-    > /etc/apt/sources.list.d/ode-src.list || true
+  lines=$(sed -n 's/^deb /deb-src /p' /etc/apt/sources.list /etc/apt/sources.list.d/*.list 2>/dev/null || true)
+  [ -z "$lines" ] || echo "$lines" > /etc/apt/sources.list.d/ode-src.list
 fi
 apt-get update -qq
 apt-get source --download-only ode
