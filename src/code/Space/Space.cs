@@ -63,6 +63,9 @@ namespace ODE
         /// Runs one collision pass: each pair of geoms in the space that touch raises
         /// Geom.Collide on both geoms and, unless a handler cancels, goes to the Collider.
         /// </summary>
+        /// <remarks>
+        /// The ContactInfo of a pair lives while its handlers and the Collider run: read it there.
+        /// </remarks>
         public unsafe void Collide()
         {
             dNearCallback callback = NearCallback;
