@@ -72,8 +72,15 @@ namespace ODE.Tests
             space.Add(new TriMesh(ground, new[] { 0, 1, 2, 0, 2, 3 }));
             space.Collider = collider.Collide;
             Body sphere = Drop(space, new Sphere(0.5f), Mass.Sphere(1, 0.5f), 2);
+            // Of nine vertices, the indices 3 to 5 make the one triangle under the second sphere.
+            Vector3 far = new Vector3(100, 100, 100);
+            Vector3[] some = { far, far, far, new Vector3(15, -5, 0), new Vector3(25, -5, 0), new Vector3(20, 5, 0), far, far, far };
+            space.Add(new TriMesh(some, 3, 6));
+            Body second = Drop(space, new Sphere(0.5f), Mass.Sphere(1, 0.5f), 2);
+            second.Position = new Vector3(20, 0, 2);
             Run(space, 300);
             Assert.Equal(0.5f, sphere.Position.Z, 2);
+            Assert.Equal(0.5f, second.Position.Z, 2);
         }
 
         [Fact]

@@ -162,6 +162,7 @@ namespace ODE.Tests
             plane.Create(world, null);
             plane.Attach(body);
             plane.MaxXForce = 1000;
+            Assert.Equal(1000, plane.MaxXForce);
             Steps(50);
             Assert.Equal(0, body.Position.Z, 3);
             Assert.Equal(0, body.Position.X, 2);

@@ -149,7 +149,7 @@ namespace ODE.Tests
         }
 
         [Fact]
-        public void MassesHoldOdesValues()
+        public unsafe void MassesHoldOdesValues()
         {
             float sphere = 2 * 4f / 3f * MathF.PI;
             Assert.Equal(sphere, Mass.Sphere(2, 1).M, 4);
@@ -171,6 +171,12 @@ namespace ODE.Tests
             Assert.Equal(5, custom.M, 5);
             custom.Translate(new Vector3(0, 0, 5));
             Assert.Equal(new Vector3(0, 0, 5), custom.CentreOfGravity);
+            // A dMass value holds the whole of it.
+            Mass copy = new Mass();
+            *copy.ID() = *custom.ID();
+            Assert.Equal(5, copy.M, 5);
+            Assert.Equal(custom.CentreOfGravity, copy.CentreOfGravity);
+            Assert.Equal(custom.InertiaTensor, copy.InertiaTensor);
         }
 
         [Fact]

@@ -12,7 +12,17 @@ namespace ODE
     public struct dxJoint { }
     public struct dxJointGroup { }
     public struct dxTriMeshData { }
-    public struct dMass { }
+
+    /// <summary>
+    /// dMass of mass.h: the mass, its centre of gravity (a dVector3) and its inertia tensor (a dMatrix3).
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public unsafe struct dMass
+    {
+        public float mass;
+        public float c, c_y, c_z, c_w;
+        public fixed float I[12];
+    }
 
     /// <summary>
     /// dSurfaceParameters of contact.h.

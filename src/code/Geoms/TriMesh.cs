@@ -107,7 +107,7 @@ namespace ODE.Geoms
 		/// <returns>A triangle mesh geometory.</returns>
         /// <remarks>
         /// num_verts is equal to the length of the array.
-        /// num_indices is equal to the length of the array.
+        /// num_indices is numVerts less vertOffset: the indices from vertOffset on.
         /// </remarks>
         public TriMesh(Vector3[] vertices, int vertOffset, int numVerts)
         {
@@ -119,7 +119,7 @@ namespace ODE.Geoms
                 array[i] = i;
             }
 			int len = vertices.Length;
-			Init(vertices, 0, len, array, 0, len);
+			Init(vertices, 0, len, array, vertOffset, numVerts - vertOffset);
         }
 
         /// <summary>

@@ -12,6 +12,9 @@ namespace ODE.Joints
 	/// </summary>
 	public class Plane2D : Joint
 	{
+		// ODE has no getter for the Plane2D parameters: the values set are kept here.
+		private float maxXForce, maxYForce;
+
 		public override JointType GetJointType()
 		{
 			return JointType.Plane2D;
@@ -36,18 +39,20 @@ namespace ODE.Joints
 
         public unsafe float MaxXForce
         {
-            get { return dJointGetUniversalParam(jointID, (int)ParamType.FMax); }
+            get { return maxXForce; }
             set
             {
+                maxXForce = value;
                 dJointSetPlane2DXParam(jointID, (int)ParamType.FMax, value);
             }
         }
 
         public unsafe float MaxYForce
 		{
-            get { return dJointGetUniversalParam(jointID, (int)ParamType.FMax); }
+            get { return maxYForce; }
 			set
 			{
+                maxYForce = value;
                 dJointSetPlane2DYParam(jointID, (int)ParamType.FMax, value);
 			}
 		}
