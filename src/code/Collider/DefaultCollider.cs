@@ -1,7 +1,5 @@
 using System;
 
-using dGeomID = System.Int32;
-
 namespace ODE
 {
     using Geoms;

@@ -2,8 +2,6 @@ using System;
 
 using Microsoft.Xna.Framework;
 
-using dGeomID = System.Int32;
-
 namespace ODE.Geoms
 {
 	using Joints;

@@ -2,9 +2,6 @@ using System;
 
 using Microsoft.Xna.Framework;
 
-using dReal = System.Single;
-using dGeomID = System.Int32;
-
 namespace ODE.Geoms
 {
     using Joints;

@@ -2,8 +2,6 @@ using System;
 
 using Microsoft.Xna.Framework;
 
-using dJointID = System.Int32;
-
 namespace ODE.Joints
 {
 	public class Hinge2 : Joint

@@ -1,7 +1,6 @@
 using System;
 
 using Microsoft.Xna.Framework;
-using dJointID = System.Int32;
 
 namespace ODE.Joints
 {

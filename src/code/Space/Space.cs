@@ -1,9 +1,5 @@
 using System;
 
-using dBodyID = System.Int32;
-using dGeomID = System.Int32;
-using dSpaceID = System.Int32;
-
 namespace ODE
 {
     using ODE.Geoms;
