@@ -4,18 +4,18 @@ namespace ODE
     using ODE.Joints;
     
     /// <summary>
-    /// Initializes and terminates the C runtime of the native library.
+    /// Initializes and closes native ODE.
     /// </summary>
 	public class ManagedWrapper
 	{
 		public static unsafe void Initialize()
 		{
-            __crt_dll_initialize();
+            dInitODE();
 		}
 
 		public static unsafe void Terminate()
 		{
-			__crt_dll_terminate();
+			dCloseODE();
 		}
 	}
 }

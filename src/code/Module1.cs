@@ -23,8 +23,8 @@ namespace ODE
 
         #region Library
 
-        [DllImport(Ode, EntryPoint = "dInitODE")] internal static extern void __crt_dll_initialize();
-        [DllImport(Ode, EntryPoint = "dCloseODE")] internal static extern void __crt_dll_terminate();
+        [DllImport(Ode)] internal static extern void dInitODE();
+        [DllImport(Ode)] internal static extern void dCloseODE();
 
         #endregion
 
