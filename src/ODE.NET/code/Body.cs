@@ -19,7 +19,7 @@ namespace ODE
         public unsafe Body(World world)
         {
             bodyID = Module1.dBodyCreate(world.ID());
-            long* bodyHandlePtr = (long*)Module1.@new(8);
+            long* bodyHandlePtr = (long*)Module1.@new(sizeof(long));
 
             *bodyHandlePtr =
                 GCHandle.ToIntPtr(GCHandle.Alloc(this)).ToInt64();

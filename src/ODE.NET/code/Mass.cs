@@ -11,7 +11,7 @@ namespace ODE
 
         public unsafe Mass()
         {
-            mass = (dMass*) Module1.@new(68);
+            mass = (dMass*) Module1.@new((nuint)sizeof(dMass));
             Module1.dMassSetZero(mass);
         }
 
@@ -108,12 +108,12 @@ namespace ODE
         {
             get
             {
-                return Conversion.ConvertVector((float*)((byte*)mass + 4));
+                return Conversion.ConvertVector(&mass->c);
             }
 
             set
             {
-                Conversion.ConvertVector(ref value, (float*)((byte*)mass + 4));
+                Conversion.ConvertVector(ref value, &mass->c);
             }
         }
 
@@ -121,12 +121,12 @@ namespace ODE
         {
             get
             {
-                return Conversion.ConvertMatrix((float*)((byte*)mass + 20));
+                return Conversion.ConvertMatrix(mass->I);
             }
 
             set
             {
-                Conversion.ConvertMatrix(ref value, (float*)((byte*)mass + 20));
+                Conversion.ConvertMatrix(ref value, mass->I);
             }
         }
 
@@ -134,12 +134,12 @@ namespace ODE
         {
             get
             {
-                return *(float*)mass;
+                return mass->mass;
             }
 
             set
             {
-                *(float*)mass = value;
+                mass->mass = value;
             }
         }
     }

@@ -36,7 +36,7 @@ namespace ODE.Joints
             }
 
             // Keep a handle to the managed Joint in the joint's data
-            long* jointHandle = (long*)@new(8);
+            long* jointHandle = (long*)@new(sizeof(long));
             *jointHandle = GCHandle.ToIntPtr(GCHandle.Alloc(this)).ToInt64();
             dJointSetData(jointID, jointHandle);
         }

@@ -98,7 +98,7 @@ namespace ODE.Geoms
         /// </summary>
         protected unsafe void Map()
         {
-            long* geomHandle = (long*)Module1.@new(8);
+            long* geomHandle = (long*)Module1.@new(sizeof(long));
 
 
             // Create Handle to the managed Geom and assign it as pointer to
