@@ -228,18 +228,14 @@ namespace ODE
             Module1.dBodyAddRelTorque(bodyID, fX, fY, fZ);
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool ConnectedTo(Body body, JointType ignoredJointType)
         {
-            dxBody* bb = body.bodyID;
-            return Module1.dAreConnectedExcluding(bodyID, bb, (int)ignoredJointType) != 0;
+            return Module1.dAreConnectedExcluding(bodyID, body.bodyID, (int)ignoredJointType) != 0;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool ConnectedTo(Body body)
         {
-            dxBody* bb = body.bodyID;
-            return Module1.dAreConnected(bodyID, bb) != 0;
+            return Module1.dAreConnected(bodyID, body.bodyID) != 0;
         }
 
         public unsafe Mass Mass
@@ -265,18 +261,7 @@ namespace ODE
 
             set
             {
-                int gravityMode;
-
-                if (!value)
-                {
-                    gravityMode = 0;
-                }
-                else
-                {
-                    gravityMode = 1;
-                }
-
-                Module1.dBodySetGravityMode(bodyID, gravityMode);
+                Module1.dBodySetGravityMode(bodyID, value ? 1 : 0);
             }
         }
 
@@ -356,17 +341,7 @@ namespace ODE
 
             set
             {
-                int finiteRotationMode;
-                if (!value)
-                {
-                    finiteRotationMode = 0;
-                }
-                else
-                {
-                    finiteRotationMode = 1;
-                }
-
-                Module1.dBodySetFiniteRotationMode(bodyID, finiteRotationMode);
+                Module1.dBodySetFiniteRotationMode(bodyID, value ? 1 : 0);
             }
         }
 
@@ -393,17 +368,7 @@ namespace ODE
 
             set
             {
-                int autoDisableFlag;
-
-                if (!value)
-                {
-                    autoDisableFlag = 0;
-                }
-                else
-                {
-                    autoDisableFlag = 1;
-                }
-                Module1.dBodySetAutoDisableFlag(bodyID, autoDisableFlag);
+                Module1.dBodySetAutoDisableFlag(bodyID, value ? 1 : 0);
             }
         }
 

@@ -95,17 +95,7 @@ namespace ODE
 
             set
             {
-                int autoDisableFlag;
-                if (!value)
-                {
-                    autoDisableFlag = 0;
-                }
-                else
-                {
-                    autoDisableFlag = 1;
-                }
-
-                Module1.dWorldSetAutoDisableFlag(worldId, autoDisableFlag);
+                Module1.dWorldSetAutoDisableFlag(worldId, value ? 1 : 0);
             }
         }
 

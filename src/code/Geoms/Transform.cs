@@ -14,12 +14,8 @@ namespace ODE.Geoms
 
         public unsafe Transform()
         {
-            dxGeom* xGeom;
-
-            xGeom = dCreateGeomTransform(0);
-            geomID = xGeom;
-            
-            dGeomTransformSetCleanup(xGeom, 1);
+            geomID = dCreateGeomTransform(0);
+            dGeomTransformSetCleanup(geomID, 1);
             Map();
         }
 

@@ -151,10 +151,9 @@ namespace ODE.Geoms
 		{
 			base.Destroy();
 
-			dxTriMeshData* xTriMesh = triMeshID;
-			if (xTriMesh != null)
+			if (triMeshID != null)
 			{
-				dGeomTriMeshDataDestroy(xTriMesh);
+				dGeomTriMeshDataDestroy(triMeshID);
 			}
 
 			delete(vertices);

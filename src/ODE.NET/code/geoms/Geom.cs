@@ -45,18 +45,7 @@ namespace ODE.Geoms
         /// </summary>
         private unsafe void SetBody(Body body)
         {
-            dxBody* odeBody;
-            if (body == null)
-            {
-                odeBody = null;
-            }
-            else
-            {
-                odeBody = body.ID();
-            }
-
-
-            Module1.dGeomSetBody(geomID, odeBody);
+            Module1.dGeomSetBody(geomID, body == null ? null : body.ID());
         }
 
         /// <summary>

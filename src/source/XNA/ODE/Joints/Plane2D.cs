@@ -27,8 +27,7 @@ namespace ODE.Joints
 		{
 			get
 			{
-				Vector3 vec3 = new Vector3(0, 0, 0);
-				return vec3;
+				return Vector3.Zero;
 			}
 			set
 			{
