@@ -7,8 +7,8 @@ namespace ODE.Joints
         #region Field
 
         private unsafe dContact* contact;
-        private ContactGeom cntGeom;
-        private SurfaceParameters srfPrm;
+        private ContactGeom contactGeom;
+        private SurfaceParameters surfaceParameters;
 
         #endregion
 
@@ -17,8 +17,8 @@ namespace ODE.Joints
         public unsafe ContactInfo(dContact* contact)
         {
             this.contact = contact;
-            cntGeom = new ContactGeom(&contact->geom);
-            srfPrm = new SurfaceParameters(&contact->surface);
+            contactGeom = new ContactGeom(&contact->geom);
+            surfaceParameters = new SurfaceParameters(&contact->surface);
         }
 
         #endregion
@@ -27,12 +27,12 @@ namespace ODE.Joints
 
         public ContactGeom ContactDetails
         {
-            get { return cntGeom; }
+            get { return contactGeom; }
         }
 
         public SurfaceParameters SurfaceParams
         {
-            get { return srfPrm; }
+            get { return surfaceParameters; }
         }
 
         public unsafe Vector3 FDir1
