@@ -115,8 +115,7 @@ namespace ODE.Geoms
             {
                 array[i] = i;
             }
-			int len = vertices.Length;
-			Init(vertices, 0, len, array, vertOffset, numVerts - vertOffset);
+			Init(vertices, 0, vertices.Length, array, vertOffset, numVerts - vertOffset);
         }
 
         /// <summary>
